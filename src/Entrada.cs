@@ -281,9 +281,9 @@ public class Entrada: MonoBehaviour {
 		// Mobile shows only the audio button; other platforms add full screen.
 		if (Global.enMovil) {
 			// En Android solo botones de activar/destivar audio, la version de WebPlayer
-			botonesSuperiores.Configura(BotonesSuperiores.Fondo.sencillo,Preferencias.sonidoActivado ? BotonesSuperiores.Boton.botonAudioOn : BotonesSuperiores.Boton.botonAudioOff);
+			botonesSuperiores.Configura(BotonesSuperiores.Fondo.sencillo,Preferencias.sonidoActivado ? BotonesSuperiores.Boton.botonAudioOff : BotonesSuperiores.Boton.botonAudioOn);
 		} else {
-			botonesSuperiores.Configura(BotonesSuperiores.Fondo.doble,BotonesSuperiores.Boton.botonFullScreen,Preferencias.sonidoActivado ? BotonesSuperiores.Boton.botonAudioOn : BotonesSuperiores.Boton.botonAudioOff);
+			botonesSuperiores.Configura(BotonesSuperiores.Fondo.doble,BotonesSuperiores.Boton.botonFullScreen,Preferencias.sonidoActivado ? BotonesSuperiores.Boton.botonAudioOff : BotonesSuperiores.Boton.botonAudioOn);
 		}
 
 		botonesSuperiores.onAccion = delegate(BotonesSuperiores.Boton boton) { 
