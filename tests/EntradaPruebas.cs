@@ -154,6 +154,11 @@ public class EntradaPruebas
 		Assert.True(Entrada.pantallaActiva);
 		E("wait 0.1");
 		Assert.Equal(2, Motor.camposEnPantalla);
+
+		// The web player never shows sign-in on its own; its branch opens the page from the top frame.
+		Partida.Lanza(Web);
+		E("wait 2", "call Entrada.pantallaActual " + Entrada.Pantalla.LOGIN);
+		Assert.Contains("Página: window.parent.top.location='" + Global.urlRegistro + "';", E("click Boton Login Registrarse"));
 	}
 
 	[Fact]
