@@ -148,8 +148,6 @@ namespace UnityEngine
 			Oye(clip, loop);
 		}
 
-		public void Stop() { isPlaying = false; }
-
 		public void PlayOneShot(AudioClip clip) { Oye(clip, false); }
 
 		private static void Oye(AudioClip clip, bool bucle)

@@ -32,8 +32,6 @@ namespace UnityEngine
 		internal static int campoActual;
 		internal static Dictionary<int, string> escritos = new Dictionary<int, string>();
 
-		public static string escenaActual;
-
 		internal static List<GameObject> objetos = new List<GameObject>();
 		internal static HashSet<GameObject> conservados = new HashSet<GameObject>();
 		private static Dictionary<string, Action> escenas = new Dictionary<string, Action>();
@@ -55,7 +53,6 @@ namespace UnityEngine
 			conservados.Clear();
 			corrutinas.Clear();
 			escenaPendiente = null;
-			escenaActual = null;
 			botonRaton = false;
 			toques.Clear();
 			escritos.Clear();
@@ -75,7 +72,6 @@ namespace UnityEngine
 			{
 				if (!conservados.Contains(Raiz(go))) { Destruye(go); }
 			}
-			escenaActual = nombre;
 			Imprime("Escena: " + nombre);
 			porDespertar = new List<MonoBehaviour>();
 			escenas[nombre]();

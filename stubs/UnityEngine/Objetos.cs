@@ -42,10 +42,9 @@ namespace UnityEngine
 
 		public static void Destroy(Object objeto)
 		{
-			Component c = objeto as Component;
-			if (c != null) { c.destruido = true; c.gameObject.componentes.Remove(c); }
-			GameObject go = objeto as GameObject;
-			if (go != null) { Motor.Destruye(go); }
+			Component c = (Component)objeto;
+			c.destruido = true;
+			c.gameObject.componentes.Remove(c);
 		}
 
 		internal Object Clona() { return (Object)MemberwiseClone(); }
@@ -114,8 +113,6 @@ namespace UnityEngine
 			foreach (Transform hijo in t.hijos) { Recoge(hijo, lista); }
 		}
 
-		public void SendMessage(string methodName) { Motor.Envia(this, methodName, null); }
-
 		public void SendMessage(string methodName, object value) { Motor.Envia(this, methodName, value); }
 
 		/// <summary>
@@ -150,14 +147,12 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
-		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 	}
 
 	/// <summary>
 	/// position is the parent's position plus localPosition; rotation and scale do not carry down.
 	/// </summary>
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform _parent;
 		internal List<Transform> hijos = new List<Transform>();
@@ -195,8 +190,6 @@ namespace UnityEngine
 		}
 
 		public Transform FindChild(string name) { return Find(name); }
-
-		public IEnumerator GetEnumerator() { return hijos.ToList().GetEnumerator(); }
 	}
 
 	public class Behaviour : Component

@@ -45,7 +45,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static RuntimePlatform platform { get { return Motor.plataforma; } }
-		public static string loadedLevelName { get { return Motor.escenaActual; } }
 
 		/// <summary>
 		/// Takes effect at the end of the frame.
@@ -171,9 +170,6 @@ namespace UnityEngine
 
 		public string text { get; private set; }
 		public string error { get; private set; }
-		public bool isDone { get { return peticion.IsCompleted; } }
-
-		public WWW(string url) : this(url, null) { }
 
 		public WWW(string url, WWWForm form)
 		{
@@ -184,8 +180,7 @@ namespace UnityEngine
 		{
 			try
 			{
-				HttpResponseMessage respuesta = form == null ? await cliente.GetAsync(url)
-					: await cliente.PostAsync(url, new FormUrlEncodedContent(form.campos));
+				HttpResponseMessage respuesta = await cliente.PostAsync(url, new FormUrlEncodedContent(form.campos));
 				text = await respuesta.Content.ReadAsStringAsync();
 				if (!respuesta.IsSuccessStatusCode) { error = (int)respuesta.StatusCode + " " + respuesta.ReasonPhrase; }
 			}
