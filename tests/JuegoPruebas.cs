@@ -55,6 +55,10 @@ public class JuegoPruebas
 		Transform[] puntos = Motor.Objetos().Where(go => go.name == "PuntoEscondite(Clone)").Select(go => go.transform).ToArray();
 		Assert.Equal(new[] { 2000f, 4500f }.Select(x => (x + 982f) / 6938f * 627f + 26f), puntos.Skip(1).Select(p => p.localPosition.x));
 		Assert.All(puntos, p => Assert.Same(T("MiniMapa"), p.parent));
+		Assert.Equal(585f, T("MiniMapa").localPosition.x);
+		Motor.ancho = 1136; Motor.alto = 640;
+		E("wait 0.1");
+		Assert.Equal(510f + (2f * 1136f * 480f / 640f - 1450f) / 2f, T("MiniMapa").localPosition.x, 3);
 	}
 
 	[Fact]
