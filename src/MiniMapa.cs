@@ -46,8 +46,8 @@ public class MiniMapa : MonoBehaviour {
 		
 		// Empty space beyond 1450 units of layout is split in half to shift the map right. iOS
 		// always uses the fixed position.
-		float factorCoreccion = 2f * camaraWidth * (480f / camaraHeight);
-		float sobrante = (factorCoreccion - 1450f) / 2f;
+		float factorCorreccion = 2f * camaraWidth * (480f / camaraHeight);
+		float sobrante = (factorCorreccion - 1450f) / 2f;
 		
 		if(sobrante<0f){
 			sobrante = 0f;

@@ -188,7 +188,7 @@ public class Resultado : MonoBehaviour
 	{
 		GA.API.Design.NewEvent("PartidaFinalizada:" + Global.dispositivo, Global.puntuacion);
 
-		PonPutuacion(Global.puntuacion);
+		PonPuntuacion(Global.puntuacion);
 		PonEquipo(Global.userEquipo);
 		// Mode 2 asks the player to sign in; mode 1 points to the weekly prize.
 		PonTextoEnlace (Global.userId == "-1" ? 2 : 1);
@@ -211,7 +211,7 @@ public class Resultado : MonoBehaviour
 
 	#region Métodos
 
-	void PonPutuacion(int puntos)
+	void PonPuntuacion(int puntos)
 	{
 		textoPuntuacionSombra.text = puntos.ToString() + " PUNTOS";
 		textoPuntuacionTexto.text = puntos.ToString() + " PUNTOS";
