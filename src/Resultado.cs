@@ -2,8 +2,8 @@ using UnityEngine;
 using ObleLor;
 
 /// <summary>
-/// Results screen shown after a match; input is ignored-free here, so every button stays live while
-/// the fade runs.
+/// Results screen shown after a match; pantallaActiva gates no input here, so every button stays
+/// live while the fade runs.
 /// </summary>
 public class Resultado : MonoBehaviour 
 {
@@ -48,7 +48,6 @@ public class Resultado : MonoBehaviour
 		pantallaActiva = false;
 
 		botonesSuperiores = GameObject.Find("Botones Superiores").GetComponent<BotonesSuperiores>();
-		botonesSuperiores = GameObject.Find ("Botones Superiores").GetComponent<BotonesSuperiores> ();
 		// The audio button shown is the opposite of the current setting: with sound on, it offers
 		// the off button.
 		if (Global.enMovil) botonesSuperiores.Configura (BotonesSuperiores.Fondo.sencillo, Preferencias.sonidoActivado ? BotonesSuperiores.Boton.botonAudioOff : BotonesSuperiores.Boton.botonAudioOn);
