@@ -48,14 +48,13 @@ public class Cartelas : MonoBehaviour {
 	}
 	
 	void PonTextoUpdate(float valor){
-		float valorTextos = valor;
 		// The shadow's alpha trails the text's by 0.37 and is clamped at 0. At full strength the
 		// shadow sits at 0.63, and it is gone before the text is.
 		float valorTextosSombra = (valor - 0.37f < 0f) ? 0f:(valor - 0.37f);
 		
-		textoGrande.color = new Color(1f,1f,1f,valorTextos);
+		textoGrande.color = new Color(1f,1f,1f,valor);
 		textoGrandeSombra.color = new Color(0f,0f,0f,valorTextosSombra);
-		textoSub.color = new Color(1f,1f,1f,valorTextos);
+		textoSub.color = new Color(1f,1f,1f,valor);
 		textoSubSombra.color = new Color(0f,0f,0f,valorTextosSombra);
 	}
 	
